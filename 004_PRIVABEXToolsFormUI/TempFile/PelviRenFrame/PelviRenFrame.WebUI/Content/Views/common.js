@@ -1,0 +1,1 @@
+layui.config({ base: '/Content/Views/' });
