@@ -76,6 +76,7 @@ namespace PRIVABEX.Tools.FormUI.Frms
             // 
             // txt_define
             // 
+            this.txt_define.AcceptsReturn = true;
             this.txt_define.AcceptsTab = true;
             this.txt_define.Location = new System.Drawing.Point(12, 65);
             this.txt_define.Multiline = true;
