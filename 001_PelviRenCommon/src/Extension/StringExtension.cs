@@ -27,14 +27,6 @@ namespace PelviRen.Common.Extension
             {
                 return obj;
             }
-            if (coreType.IsEnum)
-            {
-                return Enum.Parse(coreType, obj.ToString());
-            }
-            if (coreType == typeof(Guid))
-            {
-                return new Guid(obj.ToString());
-            }
             return Convert.ChangeType(obj, coreType);
         }
 

@@ -5,8 +5,6 @@ namespace PelviRen.Log
 {
     public enum LogLevel
     {
-        Info,
-        Warn,
         Error
     }
 

@@ -22,7 +22,6 @@ namespace PelviRen.Http
     /// </summary>
     public class HttpResult
     {
-        public HttpStatusCode StatusCode { get; set; }
         public string Html { get; set; }
     }
 
@@ -48,7 +47,7 @@ namespace PelviRen.Http
             using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
             using (StreamReader reader = new StreamReader(response.GetResponseStream(), item.Encoding))
             {
-                return new HttpResult { StatusCode = response.StatusCode, Html = reader.ReadToEnd() };
+                return new HttpResult { Html = reader.ReadToEnd() };
             }
         }
     }
