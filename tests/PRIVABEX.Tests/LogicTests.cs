@@ -46,14 +46,14 @@ namespace PRIVABEX.Tests
         }
 
         [Fact]
-        public void GetJsonUnwrapsData()
+        public async Task GetJsonUnwrapsData()
         {
             using (var server = new OneAnswer("http://127.0.0.1:18701/", "{\"Data\":{\"KID\":7,\"LoginAccount\":\"li\"}}"))
             {
                 var model = ApiHelper.GetJson<Fd_sys_logintoken>("http://127.0.0.1:18701/x");
                 Assert.Equal(7, model.KID);
                 Assert.Equal("li", model.LoginAccount);
-                Assert.StartsWith("GET", server.Received.Result);
+                Assert.StartsWith("GET", await server.Received);
             }
             using (new OneAnswer("http://127.0.0.1:18704/", "{\"Data\":null}"))
             {
@@ -62,13 +62,13 @@ namespace PRIVABEX.Tests
         }
 
         [Fact]
-        public void PostJsonSendsTheRequestWrapper()
+        public async Task PostJsonSendsTheRequestWrapper()
         {
             using (var server = new OneAnswer("http://127.0.0.1:18702/", "{\"Data\":1}"))
             {
                 string html = ApiHelper.PostJson("http://127.0.0.1:18702/x", new Dictionary<string, object> { { "name", "wang" } });
                 Assert.Equal("{\"Data\":1}", html);
-                string received = server.Received.Result;
+                string received = await server.Received;
                 Assert.StartsWith("POST ", received);
                 JObject request = JObject.Parse(received.Substring(5));
                 Assert.Equal("wang", (string)request["Data"]["name"]);
