@@ -21,7 +21,7 @@ namespace PRIVABEX.Tools.FormUI.Frms
         /// <summary>
         /// 增加或修改程序配置文件中的一项appSettings
         /// </summary>
-        public static void SaveConfig(string key, string value)
+        private static void SaveConfig(string key, string value)
         {
             Configuration config = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             if (config.AppSettings.Settings[key] == null)
