@@ -52,7 +52,8 @@ namespace PelviRen.DBFactory
                 else if (!col.DefaultValue.IsNullOrSpace())
                 {
                     sql.Append(" default @default" + i);
-                    cmd.Parameters.AddWithValue("@default" + i, col.DefaultValue);
+                    // A bit column takes its default as a number: MariaDB refuses the string '0' there.
+                    cmd.Parameters.AddWithValue("@default" + i, col.FieldType.Equals("bit", StringComparison.OrdinalIgnoreCase) ? (object)Convert.ToUInt64(col.DefaultValue) : col.DefaultValue);
                 }
                 sql.Append(" comment @comment" + i);
                 cmd.Parameters.AddWithValue("@comment" + i, col.ColRemark ?? "");
