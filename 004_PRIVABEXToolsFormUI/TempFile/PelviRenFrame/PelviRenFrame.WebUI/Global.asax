@@ -1,0 +1,1 @@
+<%@ Application Codebehind="Global.asax.cs" Inherits="PelviRenFrame.WebUI.MvcApplication" Language="C#" %>
