@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using PelviRen.Common.Code;
@@ -36,11 +37,11 @@ namespace PRIVABEX.Tests
         {
             using (DBHelper db = new DBHelper(ConnString))
                 db.DropTable("t_create");
-            Result result = Create(false, "t_create\t建表测试", "id\tint\t\t\t1\t0\t1\t1\t主键", "name\tvarchar\t\t\t0\t1\t0\t0\t名称");
+            Result result = Create(false, "t_create\t建表测试", "id\tint\t\t\t1\t0\t1\t1\t主键", "name\tvarchar\t\t\t0\t1\t0\t0\t名称", "onsale\tbit\t\t0\t0\t0\t0\t0\t在售");
             Assert.True(result.IsSucceed, result.Message);
-            Assert.Equal(",创建完成:结果True,共2个字段", result.Message);
+            Assert.Equal(",创建完成:结果True,共3个字段", result.Message);
             using (DBHelper db = new DBHelper(ConnString))
-                Assert.Equal(new[] { "int", "varchar" }, db.GetTableColumns("t_create").Select(p => p.DATA_TYPE));
+                Assert.Equal(new[] { "int", "varchar", "bit" }, db.GetTableColumns("t_create").Select(p => p.DATA_TYPE));
 
             Assert.False(Create(false, "t_create\t建表测试", "id\tint\t\t\t1\t0\t1\t1\t主键").IsSucceed);
             result = CodeBuilderLogic.CreateTable(new List<string> { "t_create\t建表测试", "列名\t类型\t长度\t默认值\t主键\t可空\t无符号\t自增\t说明", "code\tvarchar\t20\tA\t1\t0\t0\t0\t编码" }, true, ConnString, true);
@@ -79,7 +80,7 @@ namespace PRIVABEX.Tests
             Assert.Contains(@"<Compile Include=""Gen_userRepository.cs"" />", Read("Acme.Crm.Service.Repository/Acme.Crm.Service.Repository.csproj"));
 
             Assert.Contains("public class Gen_userController : Controller", Read("Acme.Crm.WebUI/Controllers/Gen_userController.cs"));
-            Assert.Contains("GetList(DateTime month)", Read("Acme.Crm.WebUI/Controllers/Gen_log_202612Controller.cs"));
+            Assert.Contains("GetList(DateTime? month)", Read("Acme.Crm.WebUI/Controllers/Gen_log_202612Controller.cs"));
             string add = Read("Acme.Crm.WebUI/Views/Gen_user/Add.cshtml");
             Assert.Contains("name=\"name\"", add);
             Assert.DoesNotContain("name=\"id\"", add);
@@ -91,6 +92,7 @@ namespace PRIVABEX.Tests
             Assert.Contains(@"<Content Include=""Views\Gen_user\List.cshtml"" />", Read("Acme.Crm.WebUI/Acme.Crm.WebUI.csproj"));
             Assert.Contains("lay-href=\"/gen_log_202612/List\"", Read("Acme.Crm.WebUI/Views/Home/Index.cshtml"));
             Assert.Contains("contract=\"Acme.Crm.NetWork.IService.ICrmService\"", Read("Acme.Crm.WebUI/WCFConfig/CrmService.config"));
+            Assert.Contains("<client configSource=\"WCFConfig\\CrmService.config\" />", Read("Acme.Crm.WebUI/Web.config"));
 
             string service = Read("Acme.Crm.Service.Service/CrmService.cs");
             Assert.Contains("public class CrmService : ICrmService", service);
@@ -109,6 +111,14 @@ namespace PRIVABEX.Tests
             Assert.Contains("GetGen_orderList()", service);
             Assert.Contains("GetGen_orderList()", Read("Acme.Crm.NetWork.WcfHelper/CrmHelper.cs"));
             Assert.Contains("Views\\Gen_order\\Add.cshtml", Read("Acme.Crm.WebUI/Acme.Crm.WebUI.csproj"));
+
+            ProcessStartInfo xbuild = new ProcessStartInfo("xbuild", "Acme.Crm.sln") { WorkingDirectory = outDir, UseShellExecute = false, RedirectStandardOutput = true };
+            using (Process process = Process.Start(xbuild))
+            {
+                string output = process.StandardOutput.ReadToEnd();
+                process.WaitForExit();
+                Assert.True(output.Contains("\t 0 Error(s)"), output);
+            }
         }
 
         [Fact]

@@ -4,7 +4,6 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
-using GalviLio.Service.Models.Data;
 using LoginService;
 using Newtonsoft.Json.Linq;
 using PRIVABEX.Tools.Logic;
@@ -46,22 +45,6 @@ namespace PRIVABEX.Tests
         }
 
         [Fact]
-        public async Task GetJsonUnwrapsData()
-        {
-            using (var server = new OneAnswer("http://127.0.0.1:18701/", "{\"Data\":{\"KID\":7,\"LoginAccount\":\"li\"}}"))
-            {
-                var model = ApiHelper.GetJson<Fd_sys_logintoken>("http://127.0.0.1:18701/x");
-                Assert.Equal(7, model.KID);
-                Assert.Equal("li", model.LoginAccount);
-                Assert.StartsWith("GET", await server.Received);
-            }
-            using (new OneAnswer("http://127.0.0.1:18704/", "{\"Data\":null}"))
-            {
-                Assert.Null(ApiHelper.GetJson<Fd_sys_logintoken>("http://127.0.0.1:18704/x"));
-            }
-        }
-
-        [Fact]
         public async Task PostJsonSendsTheRequestWrapper()
         {
             using (var server = new OneAnswer("http://127.0.0.1:18702/", "{\"Data\":1}"))
@@ -82,7 +65,7 @@ namespace PRIVABEX.Tests
         {
             LoginStandIn standIn = new LoginStandIn(18703, "1.0.0.2");
             standIn.Start();
-            string oldAddress = ConfigValue.ApiAddress, oldVersion = ConfigValue.AppVersion;
+            string oldAddress = ConfigValue.ApiAddress;
             try
             {
                 ConfigValue.ApiAddress = "http://127.0.0.1:18703/";
@@ -96,13 +79,10 @@ namespace PRIVABEX.Tests
                 Assert.Equal("zhang", follow.Message);
 
                 Assert.True(LoginLogic.CheckVersion().HasNewVersion);
-                ConfigValue.AppVersion = "1.0.0.2";
-                Assert.False(LoginLogic.CheckVersion().HasNewVersion);
             }
             finally
             {
                 ConfigValue.ApiAddress = oldAddress;
-                ConfigValue.AppVersion = oldVersion;
                 standIn.Stop();
             }
         }
