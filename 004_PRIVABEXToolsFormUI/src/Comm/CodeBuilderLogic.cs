@@ -317,6 +317,7 @@ namespace PRIVABEX.Tools.FormUI.Comm
                         string text2 = text.Replace("<RootNamespace>" + srcKey, "<RootNamespace>" + toKey);
                         text2 = text2.Replace("Include=\"" + srcKey, "Include=\"" + toKey2);
                         text2 = text2.Replace("Include=\"WCFConfig\\" + srcKey, "Include=\"WCFConfig\\" + toKey.Split('.').Last());//WCFConfig特殊处理
+                        text2 = text2.Replace("\\" + srcKey + ".", "\\" + toKey + ".");//项目引用路径特殊处理
                         text2 = text2.Replace(srcKey + "Helper", toKey.Split('.').Last() + "Helper");//Helper命名空间特殊处理
                         text2 = text2.Replace(srcKey, toKey2);
                         File.WriteAllText(newfile, text2, Encoding.UTF8);
