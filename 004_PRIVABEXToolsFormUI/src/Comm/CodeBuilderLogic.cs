@@ -47,9 +47,9 @@ namespace PRIVABEX.Tools.FormUI.Comm
 
         /// <summary>
         /// BuilderHost writes this value as the ConnString setting of the generated host
-        /// App.config.
+        /// App.config. It starts as the ConnString setting of this program's config.
         /// </summary>
-        public static string DbConn = "server=192.168.10.9;port=3306; user id=root; password=<DB_PASSWORD>;database=smscenter; pooling=false;CharSet=utf8;Allow Zero Datetime=True";
+        public static string DbConn = PelviRen.Configer.ConfigHelper.GetConfigToString("ConnString");
 
         #region 创建表
 
