@@ -31,6 +31,9 @@ namespace PRIVABEX.Tests
             Assert.True(id.Substring(18).All(char.IsDigit));
             Assert.Equal("AB", OrderHelper.GetOrderID("ABC").Substring(16, 2));
             Assert.Equal("", OrderHelper.GetOrderID(" "));
+
+            System.Threading.Tasks.Parallel.For(0, 2000000, i => OrderHelper.GetOrderID("A"));
+            Assert.True(Enumerable.Range(0, 20).Select(i => OrderHelper.GetOrderID("A").Substring(18)).Distinct().Count() > 1);
         }
 
         [Fact]
@@ -43,7 +46,8 @@ namespace PRIVABEX.Tests
         public void ProcessListIsCached()
         {
             var first = ProcessHelper.GetProList();
-            Assert.Contains(first, p => p.Id == Process.GetCurrentProcess().Id && p.MemUserValue != null);
+            Process current = Process.GetCurrentProcess();
+            Assert.Contains(first, p => p.Id == current.Id && p.MemUserValue != null && p.StartTime == current.StartTime.ToString("yyyy-MM-dd HH:mm:ss"));
             Assert.Same(first, ProcessHelper.GetProList());
         }
 
@@ -60,6 +64,9 @@ namespace PRIVABEX.Tests
         {
             DateTime now = new DateTime(2026, 12, 13, 10, 20, 30);
             Assert.Equal(now, now.DateTimeToUnixTimestamp().UnixTimeStampToDateTime());
+            DateTime local = DateTimeOffset.FromUnixTimeSeconds(1765621230).LocalDateTime;
+            Assert.Equal(local, 1765621230d.UnixTimeStampToDateTime());
+            Assert.Equal(1765621230d, local.DateTimeToUnixTimestamp());
             Assert.Equal("2026-12-13 10:20:30", now.ToMyString());
         }
 

@@ -34,11 +34,12 @@ namespace PelviRen.Common.Code
 						ProcessName = pro.ProcessName,
 						ProcessFullName = pro.MainModule.FileName,
 						TotalMilliseconds = pro.TotalProcessorTime.TotalMilliseconds,
-						StartTime = DateTime.Now.AddMilliseconds(((double)pro.TotalProcessorTime.TotalMilliseconds) * (-1.0)).ToString("yyyy-MM-dd HH:mm:ss"),
+						StartTime = pro.StartTime.ToString("yyyy-MM-dd HH:mm:ss"),
 						WorkingSet64 = pro.WorkingSet64
 					});
 				}
 				catch{}
+				finally { pro.Dispose(); }
 			}
 			// An empty result is not cached, so the next call scans the processes again.
 			if (proList.Count > 0)

@@ -17,8 +17,12 @@ namespace PelviRen.Common.Code
         /// <returns></returns>
         public static int Next(int min, int max)
         {
-            // The max is exclusive, and the shared Random instance is not synchronized here.
-            return rnd.Next(min,max);
+            // The max is exclusive. The shared Random instance is locked, since concurrent calls
+            // would corrupt it.
+            lock (rnd)
+            {
+                return rnd.Next(min,max);
+            }
         }
 
         /// <summary>
