@@ -60,6 +60,10 @@ namespace PelviRen
             bool notfirst = true;
             foreach (var item in dic)
             {
+                // A group with no condition to write, such as the default group when every key
+                // names a group, is left out, so no empty "( )" is joined.
+                if (!item.Value.Any(p => !p.Value.IsNull() && FieldNamePattern.IsMatch(GetLogic(p.Key)[0])))
+                    continue;
                 if (notfirst)
                 {
                     sb.Append("( ");
@@ -94,14 +98,15 @@ namespace PelviRen
 
                     if (logic[1] == "like")
                     {
-                        // The suffix is read from the whole key, so "name|bl" yields "value%"
-                        // (starts with) and "name|el" yields "%value" (ends with); plain "l" wraps
-                        // both sides.
-                        if (p.Key.ToLower().EndsWith("bl"))
+                        // The code is read from the key's second segment, so "name|bl" and
+                        // "name|bl|g1" yield "value%" (starts with) and "name|el" yields "%value"
+                        // (ends with); plain "l" wraps both sides.
+                        string likeCode = p.Key.Split(new char[] { '|' }, StringSplitOptions.RemoveEmptyEntries)[1].ToLower();
+                        if (likeCode == "bl")
                         {
                             values.Add($"{p.Value.ToString().Trim()}%");
                         }
-                        else if (p.Key.ToLower().EndsWith("el"))
+                        else if (likeCode == "el")
                         {
                             values.Add($"%{p.Value.ToString().Trim()}");
                         }
@@ -118,8 +123,8 @@ namespace PelviRen
                 }
                 sb.Append(" )");
             }
-            // When every filter was null or rejected, the text holds only empty "( )" groups, so
-            // it is discarded and an empty condition returned.
+            // When every filter was null or rejected, no group was written and the condition is
+            // empty.
             if (values.Count() == 0)
                 sb.Clear();
             return sb.ToString();

@@ -22,6 +22,7 @@ namespace PRIVABEX.Tests
             string sql = Sql(new Dictionary<string, object> { { "Name|l", "a" }, { "Age|b|G1", 3 }, { "Id|e|g1", 5 } }, out var values);
             Assert.Equal("( Name like  ?  ) or (Age >  ?  AND Id =  ?  )", sql);
             Assert.Equal(new object[] { "%a%", "3", "5" }, values);
+            Assert.Equal("( Age >  ?  ) or (Id =  ?  )", Sql(new Dictionary<string, object> { { "Age|b|g1", 3 }, { "Id|e|g2", 5 } }, out _));
         }
 
         [Theory]
@@ -40,8 +41,8 @@ namespace PRIVABEX.Tests
         [Fact]
         public void LikeFormsAndIn()
         {
-            Sql(new Dictionary<string, object> { { "Name|bl", " a " }, { "Code|el", "b" }, { "Memo|l", "c" } }, out var values);
-            Assert.Equal(new object[] { "a%", "%b", "%c%" }, values);
+            Sql(new Dictionary<string, object> { { "Name|bl", " a " }, { "Code|el|g1", "b" }, { "Memo|l", "c" } }, out var values);
+            Assert.Equal(new object[] { "a%", "%c%", "%b" }, values);
             Assert.Equal("(  FIND_IN_SET(Id, ?) > 0 )", Sql(new Dictionary<string, object> { { "Id|i", "1,3" } }, out values));
             Assert.Equal(new object[] { "1,3" }, values);
         }
