@@ -32,7 +32,7 @@ namespace PRIVABEX.Tools.FormUI
         public FrmMain()
         {
             VersionView dataset = LoginLogic.CheckVersion();
-            if (dataset.HasNewVersion)
+            if (dataset != null && dataset.HasNewVersion)
             {
                 new FrmVerCheck(dataset).ShowDialog();
             }

@@ -25,12 +25,10 @@ namespace PRIVABEX.Tools.Logic
                 PostEncoding = Encoding.UTF8
             };
 
-            // The body is read as a JsonResponse wrapper and only its Data member is returned. If
-            // the body does not parse, response may be null.
+            // The body is read as a JsonResponse wrapper and only its Data member is returned. A
+            // body that does not parse, or a reply without data, gives null.
             JsonResponse response = httpHelper.GetHtml(item).Html.GetModelByJson<JsonResponse>();
-            // Unlike GetJson<T>, this does not check Data, so a reply without data fails here
-            // instead of returning null.
-            return  response.Data.ToString();
+            return  response?.Data?.ToString();
         }
         /// <summary>
         /// 获取URL返回的数据
@@ -50,9 +48,9 @@ namespace PRIVABEX.Tools.Logic
                 PostEncoding = Encoding.UTF8
             };
             JsonResponse response = httpHelper.GetHtml(item).Html.GetModelByJson<JsonResponse>();
-            // Null Data becomes default(T), which for reference types is null; callers such as
-            // CheckIsFollow rely on this.
-            if (response.Data.IsNull())
+            // A body that does not parse, or null Data, becomes default(T), which for reference
+            // types is null; callers such as CheckIsFollow rely on this.
+            if (response == null || response.Data.IsNull())
             {
                 return default(T);
             }

@@ -4,6 +4,7 @@ using System.IO;
 using System.Net;
 using System.Text;
 using System.Threading.Tasks;
+using GalviLio.Service.Models.View;
 using LoginService;
 using Newtonsoft.Json.Linq;
 using PRIVABEX.Tools.Logic;
@@ -58,6 +59,17 @@ namespace PRIVABEX.Tests
                 Assert.Equal("5", (string)request["AppType"]);
                 Assert.Equal(ConfigValue.AppVersion, (string)request["AppVersion"]);
             }
+        }
+
+        [Fact]
+        public void UnreadableReplyGivesNull()
+        {
+            using (new OneAnswer("http://127.0.0.1:18704/", "<html>502 Bad Gateway</html>"))
+                Assert.Null(ApiHelper.GetJson("http://127.0.0.1:18704/x"));
+            using (new OneAnswer("http://127.0.0.1:18704/", "<html>502 Bad Gateway</html>"))
+                Assert.Null(ApiHelper.GetJson<VersionView>("http://127.0.0.1:18704/x"));
+            using (new OneAnswer("http://127.0.0.1:18704/", "{}"))
+                Assert.Null(ApiHelper.GetJson("http://127.0.0.1:18704/x"));
         }
 
         [Fact]
