@@ -21,10 +21,8 @@ namespace PelviRen
         {
             if (fieldValues != null)
             {
-                Dictionary<string, object> q = new Dictionary<string, object>();
-                // T is instantiated only to read its public properties.
-                T t = Activator.CreateInstance<T>();
-                PropertyInfo[] properties=t.GetType().GetProperties();
+                Dictionary<string, object> matched = new Dictionary<string, object>();
+                PropertyInfo[] properties=typeof(T).GetProperties();
                 foreach (var item in fieldValues)
                 {
                     // Only the part before the first '|' is compared, ignoring case, so
@@ -32,10 +30,10 @@ namespace PelviRen
                     string fieldName = item.Key.Split('|')[0].ToLower();
                     if (properties.Count(p=>p.Name.ToLower()==fieldName)>0)
                     {
-                        q.Add(item.Key,item.Value);
+                        matched.Add(item.Key,item.Value);
                     }
                 }
-                return GetSqlByDic(q,out values);
+                return GetSqlByDic(matched,out values);
             }
             else
             {
@@ -54,28 +52,26 @@ namespace PelviRen
             }
             values = new List<object>();
             StringBuilder sb = new StringBuilder();
-           var dic= DicGroupByWhere(fieldValues);
-            // Despite its name, this flag is true only before the first group, which opens with "(
-            // " while later ones are joined with " or (".
-            bool notfirst = true;
-            foreach (var item in dic)
+           var groups= DicGroupByWhere(fieldValues);
+            // The first group opens with "( ", later ones are joined with " or (".
+            bool isFirst = true;
+            foreach (var item in groups)
             {
                 // A group with no condition to write, such as the default group when every key
                 // names a group, is left out, so no empty "( )" is joined.
                 if (!item.Value.Any(p => !p.Value.IsNull() && FieldNamePattern.IsMatch(GetLogic(p.Key)[0])))
                     continue;
-                if (notfirst)
+                if (isFirst)
                 {
                     sb.Append("( ");
-                    notfirst = false;
+                    isFirst = false;
                 }
                 else
                 {
                     sb.Append(" or (");
                 }
-                // Conditions within one group are joined with AND; f tracks whether one has been
-                // written yet.
-                bool f = true;
+                // Conditions within one group are joined with AND.
+                bool isFirstCondition = true;
                 foreach (var p in item.Value)
                 {
                     if (p.Value.IsNull())
@@ -87,14 +83,14 @@ namespace PelviRen
                     // identifiers are allowed through; other keys are skipped with their values.
                     if (!FieldNamePattern.IsMatch(logic[0]))
                         continue;
-                    if (!f)
+                    if (!isFirstCondition)
                         sb.Append(" AND ");
-                    f = false;
+                    isFirstCondition = false;
 
                     // For the "in" operator the value is matched as a comma-separated list via
                     // FIND_IN_SET, so "1,3" matches rows whose field is 1 or 3; every other
                     // operator emits "field op ?".
-                    sb.Append(string.Format("{0}", logic[1]=="in"? $" FIND_IN_SET({logic[0]}, ?) > 0":$"{logic[0]} {logic[1]}  ? "));
+                    sb.Append(logic[1]=="in"? $" FIND_IN_SET({logic[0]}, ?) > 0":$"{logic[0]} {logic[1]}  ? ");
 
                     if (logic[1] == "like")
                     {
@@ -195,8 +191,8 @@ namespace PelviRen
         /// </summary>
         public static Dictionary<string, Dictionary<string, object>> DicGroupByWhere(Dictionary<string, object> fieldValues)
         {
-            Dictionary<string, Dictionary<string, object>> d = new Dictionary<string, Dictionary<string, object>>();
-            d.Add("default", new Dictionary<string, object>());
+            Dictionary<string, Dictionary<string, object>> groups = new Dictionary<string, Dictionary<string, object>>();
+            groups.Add("default", new Dictionary<string, object>());
             foreach (var item in fieldValues)
             {
                 string[] vals = item.Key.Split('|');
@@ -204,17 +200,17 @@ namespace PelviRen
                 // case, so "G1" and "g1" share a group.
                 if (vals.Length < 3)
                 {
-                    d["default"].Add(item.Key, item.Value);
+                    groups["default"].Add(item.Key, item.Value);
                 }
                 else
                 {
                     string whereKey = vals[2].ToLower();
-                    if (!d.ContainsKey(whereKey))
-                        d.Add(whereKey, new Dictionary<string, object>());
-                    d[whereKey].Add(item.Key, item.Value);
+                    if (!groups.ContainsKey(whereKey))
+                        groups.Add(whereKey, new Dictionary<string, object>());
+                    groups[whereKey].Add(item.Key, item.Value);
                 }
             }
-            return d;
+            return groups;
         }
     }
 }
