@@ -14,8 +14,7 @@ namespace PelviRen.Common.Code
         {
             // AwayFromZero rounds a midpoint up in size, so 2.345 at precision 2 gives 2.35 and
             // -2.345 gives -2.35.
-            decimal value_return = Math.Round(value, precision, MidpointRounding.AwayFromZero);
-            return value_return;
+            return Math.Round(value, precision, MidpointRounding.AwayFromZero);
         }
 
         /// <summary>
@@ -31,8 +30,7 @@ namespace PelviRen.Common.Code
             decimal temp = (decimal)Math.Pow(10, precision);   //通过幂指数函数来设置精确位数
             // For example, 3.789 at precision 2 becomes 378.9, floors to 378 and returns 3.78; a
             // negative value moves down, so -3.781 gives -3.79.
-            decimal value_return = Math.Floor(value * temp) / temp;
-            return value_return;
+            return Math.Floor(value * temp) / temp;
         }
 
         /// <summary>
@@ -45,8 +43,7 @@ namespace PelviRen.Common.Code
         {
             decimal temp = (decimal)Math.Pow(10, precision);   //通过幂指数函数来设置精确位数
             // For example, 3.781 at precision 2 becomes 378.1, rounds up to 379 and returns 3.79.
-            decimal value_return = Math.Ceiling(value * temp) / temp;
-            return value_return;
+            return Math.Ceiling(value * temp) / temp;
         }
     }
 }
