@@ -99,23 +99,23 @@ namespace PRIVABEX.Tools.FormUI.Comm
             try
             {
                 bool isCreate = false;
-                using (DBHelper DBhelper = new DBHelper(dbConnString))
+                using (DBHelper dbHelper = new DBHelper(dbConnString))
                 {
                     // An existing table only adds a note. Without droptable, creation is still
                     // attempted, and whatever it throws becomes the Message.
-                    if (DBhelper.IsExistTable(tableStructure.TableName))
+                    if (dbHelper.IsExistTable(tableStructure.TableName))
                     {
                         result.Message = "表已存在";
                     }
                     if (droptable)
                     {
-                        DBhelper.DropTable(tableStructure.TableName);
+                        dbHelper.DropTable(tableStructure.TableName);
                         result.Message += ",表已删除";
                     }
-                    DBhelper.CreateTable(tableStructure);
+                    dbHelper.CreateTable(tableStructure);
                     // IsSucceed is true whenever no exception occurs, even if this recheck returns
                     // false. The message reports the recheck result.
-                    isCreate = DBhelper.IsExistTable(tableStructure.TableName);
+                    isCreate = dbHelper.IsExistTable(tableStructure.TableName);
                 }
                 result.Message += ",创建完成:结果" + isCreate + ",共" + tableStructure.TableColumns.Count() + "个字段";
                 result.IsSucceed = true;
@@ -500,7 +500,6 @@ namespace PRIVABEX.Tools.FormUI.Comm
                 #endregion
 
                 var lines = File.ReadAllLines(filepath).ToList();
-                string TableName_CN = tabelItem.Value.FirstOrDefault()?.TABLE_COMMENT;//表中文名
                 //生成
                 StringPlus text = new StringPlus();
                 for (int i = 0; i < lines.Count; i++)
@@ -560,7 +559,6 @@ namespace PRIVABEX.Tools.FormUI.Comm
                 #endregion
 
                 var lines = File.ReadAllLines(filepath).ToList();
-                string TableName_CN = tabelItem.Value.FirstOrDefault()?.TABLE_COMMENT;//表中文名
                 //生成
                 StringPlus text = new StringPlus();
                 for (int i = 0; i < lines.Count; i++)
@@ -620,7 +618,7 @@ namespace PRIVABEX.Tools.FormUI.Comm
                 // With Code_ProName "Acme.Crm", "PelviRenFrame.Service" becomes "Acme.Crm.Service"
                 // and "PelviRenFrameService" becomes "CrmService".
                 string appcont = File.ReadAllText(tempAppConfigPath, Encoding.UTF8).Replace(FrameTempZipAndNameSpaceName + ".", Code_ProName + ".");
-                appcont = appcont.Replace(FrameTempZipAndNameSpaceName + "Service", Code_ProName.Split(new char[1] { '.' }).Last() + "Service");
+                appcont = appcont.Replace(FrameTempZipAndNameSpaceName + "Service", Code_ProName.Split('.').Last() + "Service");
                 File.WriteAllText(filePath + @"App.config", appcont, Encoding.UTF8);
             }
             //创建config文件
@@ -676,7 +674,6 @@ namespace PRIVABEX.Tools.FormUI.Comm
             {
                 string tableName = tabelItem.Key.ToOnlyFirstUpper();
 
-                string TableName_CN = tabelItem.Value.FirstOrDefault()?.TABLE_COMMENT;//表中文名
                 string TableDynamicField = string.Empty;
                 string TableDynamicFieldComment = string.Empty;
                 string builderTableSubCode = string.Empty;
@@ -741,7 +738,6 @@ namespace PRIVABEX.Tools.FormUI.Comm
             {
                 string tableName = tabelItem.Key.ToOnlyFirstUpper();
 
-                string TableName_CN = tabelItem.Value.FirstOrDefault()?.TABLE_COMMENT;//表中文名
                 string TableDynamicField = string.Empty;
                 string TableDynamicFieldComment = string.Empty;
                 string builderTableSubCode = string.Empty;
@@ -800,7 +796,6 @@ namespace PRIVABEX.Tools.FormUI.Comm
             {
                 string tableName = tabelItem.Key.ToOnlyFirstUpper();
 
-                string TableName_CN = tabelItem.Value.FirstOrDefault()?.TABLE_COMMENT;//表中文名
                 string TableDynamicField = string.Empty;
                 string TableDynamicFieldComment = string.Empty;
                 string builderTableSubCode = string.Empty;
@@ -873,9 +868,7 @@ namespace PRIVABEX.Tools.FormUI.Comm
             string filePath = Code_FilePath + Path.DirectorySeparatorChar + Code_ProName + ".WebUI" + Path.DirectorySeparatorChar;
             foreach (var tabelItem in tableList)
             {
-                StringPlus allfild = new StringPlus();
                 string tableName = tabelItem.Key.ToOnlyFirstUpper();
-                string TableName_CN = tabelItem.Value.FirstOrDefault()?.TABLE_COMMENT;//表中文名
 
                 string controllerTemp = PelviRen.Configer.ConfigHelper.TempFilePath + "WebUI\\Controllers.tmp";
                 string controllerTemp_Dynamic = PelviRen.Configer.ConfigHelper.TempFilePath + "WebUI\\Controllers_Dynamic.tmp";
@@ -1141,7 +1134,7 @@ namespace PRIVABEX.Tools.FormUI.Comm
                 // This marker line is replaced by the menu group and is not written back, so the
                 // menu is inserted only once per Index file. Links use the raw table key, not the
                 // upper-cased name.
-                if (line.Trim() == "<!--/*BC47A26EB9A59406057DDDD62D0898F4*/-->")
+                if (line.Trim() == "<!--" + code_AutoBuilderFlag + "-->")
                 {
                     indexCsHtml.AppendSpaceLine(6, "<li data-name=\"user\" class=\"layui-nav-item\">");
                     indexCsHtml.AppendSpaceLine(7, "<a href=\"javascript:; \" lay-tips=\"代码生成页面\" lay-direction=\"2\">");
@@ -1173,7 +1166,7 @@ namespace PRIVABEX.Tools.FormUI.Comm
         /// <summary>
         /// 替换字符串
         /// </summary>
-        private static string ReplaceString(string linestr, string tableName, string TypeName, string namespaceEndFlag, string tableName_CN = "", string dynamicField = "", string dunamicFieldComment = "")
+        private static string ReplaceString(string linestr, string tableName, string TypeName, string namespaceEndFlag, string tableName_CN = "", string dynamicField = "", string dynamicFieldComment = "")
         {
             // Placeholders are literal and case-sensitive, and unknown ones stay in the text.
             // {ClassName} and {TableName} both receive tableName.
@@ -1190,7 +1183,7 @@ namespace PRIVABEX.Tools.FormUI.Comm
             linestr = linestr.Replace(@"{CompanyName}", code_Company);
             linestr = linestr.Replace(@"{TableName_CN}", tableName_CN);
             linestr = linestr.Replace(@"{TableDynamicField}", dynamicField);
-            linestr = linestr.Replace(@"{TableDynamicFieldComment}", dunamicFieldComment);
+            linestr = linestr.Replace(@"{TableDynamicFieldComment}", dynamicFieldComment);
             return linestr;
         }
 
@@ -1238,8 +1231,7 @@ namespace PRIVABEX.Tools.FormUI.Comm
         /// </summary>
         private static string GetTdWidth(string colName)
         {
-            string val = string.Empty;
-            return val;
+            return string.Empty;
         }
     }
 }
