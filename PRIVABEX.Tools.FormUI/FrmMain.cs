@@ -24,17 +24,17 @@ namespace PRIVABEX.Tools.FormUI
         private ToolStripButton toolbtnclose;
         private ToolStrip toolStrip2;
         private ToolStripButton menu_usercenter;
-        private ToolStripButton toolStripButton1;
-        private ToolStripButton toolStripButton2;
+        private ToolStripButton menu_addconfig;
+        private ToolStripButton menu_website;
         private ToolStripButton menu_pay;
         private ToolStripButton menu_viparea;
 
         public FrmMain()
         {
-            VersionView dataset = LoginLogic.CheckVersion();
-            if (dataset != null && dataset.HasNewVersion)
+            VersionView version = LoginLogic.CheckVersion();
+            if (version != null && version.HasNewVersion)
             {
-                new FrmVerCheck(dataset).ShowDialog();
+                new FrmVerCheck(version).ShowDialog();
             }
             this.InitializeComponent();
         }
@@ -101,12 +101,12 @@ namespace PRIVABEX.Tools.FormUI
             Application.Exit();
         }
 
-        private void toolStripButton1_Click(object sender, EventArgs e)
+        private void menu_addconfig_Click(object sender, EventArgs e)
         {
             new FrmAddConfig { MdiParent = this }.Show();
         }
 
-        private void toolStripButton2_Click(object sender, EventArgs e)
+        private void menu_website_Click(object sender, EventArgs e)
         {
             OpenUrlByBrower.OpenBrowserUrl("http://www.codegen-site.example/");
         }
@@ -139,13 +139,13 @@ namespace PRIVABEX.Tools.FormUI
             this.toolStripSeparator4 = new ToolStripSeparator();
             this.toolStrip2 = new ToolStrip();
             this.menu_buidetable = new ToolStripButton();
-            this.toolStripButton1 = new ToolStripButton();
+            this.menu_addconfig = new ToolStripButton();
             this.menu_buidecodeall = new ToolStripButton();
             this.menu_buidecode = new ToolStripButton();
             this.menu_usercenter = new ToolStripButton();
             this.menu_viparea = new ToolStripButton();
             this.menu_aboutme = new ToolStripButton();
-            this.toolStripButton2 = new ToolStripButton();
+            this.menu_website = new ToolStripButton();
             this.menu_pay = new ToolStripButton();
             this.toolbtnclose = new ToolStripButton();
             this.statusStrip1.SuspendLayout();
@@ -186,7 +186,7 @@ namespace PRIVABEX.Tools.FormUI
             // 
             this.toolStrip2.Items.AddRange(new ToolStripItem[] {
                 this.menu_buidetable,
-                this.toolStripButton1,
+                this.menu_addconfig,
                 this.toolStripSeparator1,
                 this.menu_buidecodeall,
                 this.menu_buidecode,
@@ -194,7 +194,7 @@ namespace PRIVABEX.Tools.FormUI
                 this.menu_usercenter,
                 this.menu_viparea,
                 this.menu_aboutme,
-                this.toolStripButton2,
+                this.menu_website,
                 this.toolStripSeparator4,
                 this.menu_pay,
                 this.toolbtnclose });
@@ -217,18 +217,18 @@ namespace PRIVABEX.Tools.FormUI
             this.menu_buidetable.TextImageRelation = TextImageRelation.ImageAboveText;
             this.menu_buidetable.Click += new EventHandler(this.menu_buidetable_Click);
             // 
-            // toolStripButton1
+            // menu_addconfig
             // 
-            this.toolStripButton1.Image = Properties.Resources.png_0056;
-            this.toolStripButton1.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
-            this.toolStripButton1.ImageScaling = ToolStripItemImageScaling.None;
-            this.toolStripButton1.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButton1.Name = "toolStripButton1";
-            this.toolStripButton1.Size = new System.Drawing.Size(60, 53);
-            this.toolStripButton1.Text = "增加配置";
-            this.toolStripButton1.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
-            this.toolStripButton1.TextImageRelation = TextImageRelation.ImageAboveText;
-            this.toolStripButton1.Click += new EventHandler(this.toolStripButton1_Click);
+            this.menu_addconfig.Image = Properties.Resources.png_0056;
+            this.menu_addconfig.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.menu_addconfig.ImageScaling = ToolStripItemImageScaling.None;
+            this.menu_addconfig.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.menu_addconfig.Name = "menu_addconfig";
+            this.menu_addconfig.Size = new System.Drawing.Size(60, 53);
+            this.menu_addconfig.Text = "增加配置";
+            this.menu_addconfig.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
+            this.menu_addconfig.TextImageRelation = TextImageRelation.ImageAboveText;
+            this.menu_addconfig.Click += new EventHandler(this.menu_addconfig_Click);
             // 
             // menu_buidecodeall
             // 
@@ -295,18 +295,18 @@ namespace PRIVABEX.Tools.FormUI
             this.menu_aboutme.TextImageRelation = TextImageRelation.ImageAboveText;
             this.menu_aboutme.Click += new EventHandler(this.menu_aboutme_Click);
             // 
-            // toolStripButton2
+            // menu_website
             // 
-            this.toolStripButton2.Image = Properties.Resources.png_0237;
-            this.toolStripButton2.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
-            this.toolStripButton2.ImageScaling = ToolStripItemImageScaling.None;
-            this.toolStripButton2.ImageTransparentColor = System.Drawing.Color.Magenta;
-            this.toolStripButton2.Name = "toolStripButton2";
-            this.toolStripButton2.Size = new System.Drawing.Size(60, 53);
-            this.toolStripButton2.Text = "访问官网";
-            this.toolStripButton2.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
-            this.toolStripButton2.TextImageRelation = TextImageRelation.ImageAboveText;
-            this.toolStripButton2.Click += new EventHandler(this.toolStripButton2_Click);
+            this.menu_website.Image = Properties.Resources.png_0237;
+            this.menu_website.ImageAlign = System.Drawing.ContentAlignment.TopCenter;
+            this.menu_website.ImageScaling = ToolStripItemImageScaling.None;
+            this.menu_website.ImageTransparentColor = System.Drawing.Color.Magenta;
+            this.menu_website.Name = "menu_website";
+            this.menu_website.Size = new System.Drawing.Size(60, 53);
+            this.menu_website.Text = "访问官网";
+            this.menu_website.TextAlign = System.Drawing.ContentAlignment.BottomCenter;
+            this.menu_website.TextImageRelation = TextImageRelation.ImageAboveText;
+            this.menu_website.Click += new EventHandler(this.menu_website_Click);
             // 
             // menu_pay
             // 
