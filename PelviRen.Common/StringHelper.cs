@@ -137,13 +137,13 @@ namespace PelviRen.Common
         {
             // Order of checks matters: Edge and Opera user agents also contain "chrome" and
             // Chrome's contains "safari", so the more specific names are tested first.
-            string Agent = userAgent.ToLower();
-            if (Agent.IndexOf("firefox") > -1) return "Firefox";
-            else if (Agent.IndexOf("edge") > -1) return "Edge";
-            else if (Agent.IndexOf("opera") > -1 || Agent.IndexOf("opr") > -1) return "Opera";
-            else if (Agent.IndexOf("chrome") > -1) return "Chrome";
-            else if (Agent.IndexOf("safari") > -1) return "Safari";
-            else if (Agent.IndexOf("msie") > -1 || Agent.IndexOf("trident") > -1) return "IE";
+            string agent = userAgent.ToLower();
+            if (agent.IndexOf("firefox") > -1) return "Firefox";
+            else if (agent.IndexOf("edge") > -1) return "Edge";
+            else if (agent.IndexOf("opera") > -1 || agent.IndexOf("opr") > -1) return "Opera";
+            else if (agent.IndexOf("chrome") > -1) return "Chrome";
+            else if (agent.IndexOf("safari") > -1) return "Safari";
+            else if (agent.IndexOf("msie") > -1 || agent.IndexOf("trident") > -1) return "IE";
             else return "其他";
         }
     }

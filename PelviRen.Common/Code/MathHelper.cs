@@ -27,10 +27,10 @@ namespace PelviRen.Common.Code
         {
             // Math.Pow works in double, so 10^precision is cast back to decimal; precision 2 gives
             // a scale of 100.
-            decimal temp = (decimal)Math.Pow(10, precision);   //通过幂指数函数来设置精确位数
+            decimal scale = (decimal)Math.Pow(10, precision);   //通过幂指数函数来设置精确位数
             // For example, 3.789 at precision 2 becomes 378.9, floors to 378 and returns 3.78; a
             // negative value moves down, so -3.781 gives -3.79.
-            return Math.Floor(value * temp) / temp;
+            return Math.Floor(value * scale) / scale;
         }
 
         /// <summary>
@@ -41,9 +41,9 @@ namespace PelviRen.Common.Code
         /// <returns></returns>
         public static decimal Ceiling(this decimal value,int precision)
         {
-            decimal temp = (decimal)Math.Pow(10, precision);   //通过幂指数函数来设置精确位数
+            decimal scale = (decimal)Math.Pow(10, precision);   //通过幂指数函数来设置精确位数
             // For example, 3.781 at precision 2 becomes 378.1, rounds up to 379 and returns 3.79.
-            return Math.Ceiling(value * temp) / temp;
+            return Math.Ceiling(value * scale) / scale;
         }
     }
 }

@@ -15,7 +15,7 @@ namespace PelviRen.Common.Code
         {
             // The layout is 14 timestamp digits, a 2-character id, a 2-character code and 6 random
             // digits, 24 characters in all.
-            string temp = DateTime.Now.ToString("yyyyMMddHHmmss");
+            string timestamp = DateTime.Now.ToString("yyyyMMddHHmmss");
 
             //业务代码必须（用来区分订单）
             string businesscode = string.Empty;
@@ -62,9 +62,9 @@ namespace PelviRen.Common.Code
 
             // Uniqueness within the same second rests only on these six random digits, 000000 to
             // 999998.
-            string businesslock= RandomHelper.Next(0,999999).ToString().PadLeft(6,'0');
+            string randomDigits= RandomHelper.Next(0,999999).ToString().PadLeft(6,'0');
 
-            return  temp + businessid + businesscode + businesslock;
+            return  timestamp + businessid + businesscode + randomDigits;
         }
     }
 }

@@ -202,14 +202,14 @@ namespace PelviRen.Common.Extension
             List<Dictionary<string, object>> list = new List<Dictionary<string, object>>();
             foreach (DataRow dr in dt.Rows)
             {
-                Dictionary<string, object> dir = new Dictionary<string, object>();
+                Dictionary<string, object> dic = new Dictionary<string, object>();
                 foreach (DataColumn item in dt.Columns)
                 {
                     // Every value becomes a string or null, so numeric and boolean columns lose
                     // their types in the result.
-                    dir.Add(item.ColumnName, ConvertValueByType(item, dr[item]));
+                    dic.Add(item.ColumnName, ConvertValueByType(item, dr[item]));
                 }
-                list.Add(dir);
+                list.Add(dic);
             }
             return list;
         }
