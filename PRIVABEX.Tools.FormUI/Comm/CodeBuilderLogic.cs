@@ -68,12 +68,12 @@ namespace PRIVABEX.Tools.FormUI.Comm
                 // Each column row needs at least nine tab-separated fields, and the first row
                 // needs two, or indexing throws. Parsing happens outside the try, so such errors
                 // propagate instead of producing a failed Result.
-                String[] single = item.Split('\t');
+                string[] fields = item.Split('\t');
                 line++;
                 if (line == 1)
                 {
-                    tableStructure.TableName = single[0];//表名
-                    tableStructure.TableRemark = single[1];//表说明
+                    tableStructure.TableName = fields[0];//表名
+                    tableStructure.TableRemark = fields[1];//表说明
                 }
                 else if (line == 2 && filterTwoRow)
                 { }
@@ -84,15 +84,15 @@ namespace PRIVABEX.Tools.FormUI.Comm
                     // "age\tint\t11…" gives 0. A non-numeric length throws FormatException.
                     tableStructure.TableColumns.Add(new TableColumn()
                     {
-                        ColName = single[0],
-                        FieldType = single[1],
-                        DataLength = single[1].ToLower() != "varchar" ? 0 : Convert.ToInt32(single[2].IsNullOrSpace() ? "512" : single[2]),
-                        DefaultValue = single[3] ?? "",
-                        IsPriKey = single[4].ConvertToBool(),
-                        CanNull = single[5].ConvertToBool(),
-                        Unsigned = single[6].ConvertToBool(),
-                        IsAutoAdd = single[7].ConvertToBool(),
-                        ColRemark = single[8],
+                        ColName = fields[0],
+                        FieldType = fields[1],
+                        DataLength = fields[1].ToLower() != "varchar" ? 0 : Convert.ToInt32(fields[2].IsNullOrSpace() ? "512" : fields[2]),
+                        DefaultValue = fields[3] ?? "",
+                        IsPriKey = fields[4].ConvertToBool(),
+                        CanNull = fields[5].ConvertToBool(),
+                        Unsigned = fields[6].ConvertToBool(),
+                        IsAutoAdd = fields[7].ConvertToBool(),
+                        ColRemark = fields[8],
                     });
                 }
             }
